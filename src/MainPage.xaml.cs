@@ -29,7 +29,7 @@ namespace Launcher
             InitializeComponent();
         }
 
-        private string HashToText(string text)
+        internal static string HashToText(string text)
         {
             using (MD5 md5Hash = new MD5CryptoServiceProvider())
             {
