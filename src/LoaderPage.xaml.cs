@@ -20,7 +20,10 @@ namespace Launcher
         {
             try
             {
-                LauncherSettings = new System.Net.WebClient().DownloadString("http://api.game-portal.example/Launcher/getSettings.php");
+                // The settings hold the hashes that downloaded plugins are checked against, so
+                // they come over TLS 1.2, which a .NET 4.5 program does not enable by itself.
+                System.Net.ServicePointManager.SecurityProtocol |= System.Net.SecurityProtocolType.Tls12;
+                LauncherSettings = new System.Net.WebClient().DownloadString("https://api.game-portal.example/Launcher/getSettings.php");
                 JObject Settings = JObject.Parse(LauncherSettings);
 
                 // The two big files are loaded here only; StartGame_MouseDown asks for a restart

@@ -57,6 +57,17 @@ namespace Launcher
             }
         }
 
+        // A downloaded game plugin is kept only when its MD5 is the one it was checked against;
+        // otherwise it is removed and the download counts as failed.
+        private void CheckDownload(string file, string hash)
+        {
+            if (hash != HashToMD5(file))
+            {
+                File.Delete(file);
+                throw new Exception("Загруженный файл " + file + " не совпадает с файлом сервера");
+            }
+        }
+
         private void ClosedGTA()
         {
             var myProcess = Process.GetProcessesByName("gta_sa");
@@ -162,7 +173,7 @@ namespace Launcher
             {
                 JObject LauncherSettings = JObject.Parse(LoaderPage.LauncherSettings);
 
-                Regex regexNickName = new Regex(@"[A-Z]{1}[a-z]+_[A-Z]{1}[a-z]+$");
+                Regex regexNickName = new Regex(@"^[A-Z]{1}[a-z]+_[A-Z]{1}[a-z]+$");
                 Match matchNickName = regexNickName.Match(NickName.Text);
 
                 if (matchNickName.Success)
@@ -235,25 +246,29 @@ namespace Launcher
                     {
                         if ("48890ea8fad555838ff430d7b4b5376d" != HashToMD5(App.path + "\\d3d9.dll"))
                         {
-                            new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/d3d9.dll", App.path + "\\d3d9.dll");
+                            new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/d3d9.dll", App.path + "\\d3d9.dll");
+                            CheckDownload(App.path + "\\d3d9.dll", "48890ea8fad555838ff430d7b4b5376d");
                         }
 
                     }
                     else
                     {
-                        new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/d3d9.dll", App.path + "\\d3d9.dll");
+                        new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/d3d9.dll", App.path + "\\d3d9.dll");
+                        CheckDownload(App.path + "\\d3d9.dll", "48890ea8fad555838ff430d7b4b5376d");
                     }
 
                     if (File.Exists(App.path + "\\plugin_Voice.asi"))
                     {
                         if ((string)LauncherSettings["plugin_Voice.asi"] != HashToMD5(App.path + "\\plugin_Voice.asi"))
                         {
-                            new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_Voice.asi", App.path + "\\plugin_Voice.asi");
+                            new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_Voice.asi", App.path + "\\plugin_Voice.asi");
+                            CheckDownload(App.path + "\\plugin_Voice.asi", (string)LauncherSettings["plugin_Voice.asi"]);
                         }
                     }
                     else
                     {
-                        new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_Voice.asi", App.path + "\\plugin_Voice.asi");
+                        new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_Voice.asi", App.path + "\\plugin_Voice.asi");
+                        CheckDownload(App.path + "\\plugin_Voice.asi", (string)LauncherSettings["plugin_Voice.asi"]);
                     }
 
                     if ((string)LauncherSettings["SettingsLauncher"]["SeasonTime"] == "Winter")
@@ -262,12 +277,14 @@ namespace Launcher
                         {
                             if ((string)LauncherSettings["plugin_Snegopad.cs"] != HashToMD5(App.path + "\\plugin_Snegopad.cs"))
                             {
-                                new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_Snegopad.cs", App.path + "\\plugin_Snegopad.cs");
+                                new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_Snegopad.cs", App.path + "\\plugin_Snegopad.cs");
+                                CheckDownload(App.path + "\\plugin_Snegopad.cs", (string)LauncherSettings["plugin_Snegopad.cs"]);
                             }
                         }
                         else
                         {
-                            new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_Snegopad.cs", App.path + "\\plugin_Snegopad.cs");
+                            new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_Snegopad.cs", App.path + "\\plugin_Snegopad.cs");
+                            CheckDownload(App.path + "\\plugin_Snegopad.cs", (string)LauncherSettings["plugin_Snegopad.cs"]);
                         }
 
                         if (File.Exists(App.path + "\\snowfx-frost.s"))
@@ -391,13 +408,15 @@ namespace Launcher
                         {
                             if ((string)LauncherSettings["plugin_Snegopad.cs"] != HashToMD5(App.path + "\\plugin_Snegopad.cs"))
                             {
-                                new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_Snegopad.cs", App.path + "\\plugin_Snegopad.cs");
+                                new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_Snegopad.cs", App.path + "\\plugin_Snegopad.cs");
+                                CheckDownload(App.path + "\\plugin_Snegopad.cs", (string)LauncherSettings["plugin_Snegopad.cs"]);
                             }
 
                         }
                         else
                         {
-                            new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_Snegopad.cs", App.path + "\\plugin_Snegopad.cs");
+                            new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_Snegopad.cs", App.path + "\\plugin_Snegopad.cs");
+                            CheckDownload(App.path + "\\plugin_Snegopad.cs", (string)LauncherSettings["plugin_Snegopad.cs"]);
                         }
 
                         if (File.Exists(App.path + "\\snowfx-frost.s"))
@@ -524,13 +543,15 @@ namespace Launcher
                     {
                         if ("48890ea8fad555838ff430d7b4b5376d" != HashToMD5(App.path + "\\d3d9.dll"))
                         {
-                            new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/d3d9.dll", App.path + "\\d3d9.dll");
+                            new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/d3d9.dll", App.path + "\\d3d9.dll");
+                            CheckDownload(App.path + "\\d3d9.dll", "48890ea8fad555838ff430d7b4b5376d");
                         }
 
                     }
                     else
                     {
-                        new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/d3d9.dll", App.path + "\\d3d9.dll");
+                        new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/d3d9.dll", App.path + "\\d3d9.dll");
+                        CheckDownload(App.path + "\\d3d9.dll", "48890ea8fad555838ff430d7b4b5376d");
                     }
 
                     if (File.Exists(App.path + "\\plugin_Voice.asi"))
@@ -544,12 +565,14 @@ namespace Launcher
                         {
                             if ((string)LauncherSettings["plugin_Snegopad.cs"] != HashToMD5(App.path + "\\plugin_Snegopad.cs"))
                             {
-                                new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_Snegopad.cs", App.path + "\\plugin_Snegopad.cs");
+                                new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_Snegopad.cs", App.path + "\\plugin_Snegopad.cs");
+                                CheckDownload(App.path + "\\plugin_Snegopad.cs", (string)LauncherSettings["plugin_Snegopad.cs"]);
                             }
                         }
                         else
                         {
-                            new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_Snegopad.cs", App.path + "\\plugin_Snegopad.cs");
+                            new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_Snegopad.cs", App.path + "\\plugin_Snegopad.cs");
+                            CheckDownload(App.path + "\\plugin_Snegopad.cs", (string)LauncherSettings["plugin_Snegopad.cs"]);
                         }
 
                         if (File.Exists(App.path + "\\snowfx-frost.s"))
@@ -666,12 +689,14 @@ namespace Launcher
                     {
                         if ((string)LauncherSettings["plugin_Voice.asi"] != HashToMD5(App.path + "\\plugin_Voice.asi"))
                         {
-                            new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_Voice.asi", App.path + "\\plugin_Voice.asi");
+                            new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_Voice.asi", App.path + "\\plugin_Voice.asi");
+                            CheckDownload(App.path + "\\plugin_Voice.asi", (string)LauncherSettings["plugin_Voice.asi"]);
                         }
                     }
                     else
                     {
-                        new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_Voice.asi", App.path + "\\plugin_Voice.asi");
+                        new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_Voice.asi", App.path + "\\plugin_Voice.asi");
+                        CheckDownload(App.path + "\\plugin_Voice.asi", (string)LauncherSettings["plugin_Voice.asi"]);
                     }
 
                     if ((string)LauncherSettings["SettingsLauncher"]["SeasonTime"] == "Winter")
@@ -680,12 +705,14 @@ namespace Launcher
                         {
                             if ((string)LauncherSettings["plugin_Snegopad.cs"] != HashToMD5(App.path + "\\plugin_Snegopad.cs"))
                             {
-                                new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_Snegopad.cs", App.path + "\\plugin_Snegopad.cs");
+                                new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_Snegopad.cs", App.path + "\\plugin_Snegopad.cs");
+                                CheckDownload(App.path + "\\plugin_Snegopad.cs", (string)LauncherSettings["plugin_Snegopad.cs"]);
                             }
                         }
                         else
                         {
-                            new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_Snegopad.cs", App.path + "\\plugin_Snegopad.cs");
+                            new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_Snegopad.cs", App.path + "\\plugin_Snegopad.cs");
+                            CheckDownload(App.path + "\\plugin_Snegopad.cs", (string)LauncherSettings["plugin_Snegopad.cs"]);
                         }
 
                         if (File.Exists(App.path + "\\snowfx-frost.s"))
@@ -951,7 +978,8 @@ namespace Launcher
                 {
                     if ((string)LauncherSettings["plugin_Handling.asi"] != HashToMD5(App.path + "\\plugin_Handling.asi"))
                     {
-                        new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_Handling.asi", App.path + "\\plugin_Handling.asi");
+                        new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_Handling.asi", App.path + "\\plugin_Handling.asi");
+                        CheckDownload(App.path + "\\plugin_Handling.asi", (string)LauncherSettings["plugin_Handling.asi"]);
                     }
                 }
 
@@ -959,7 +987,8 @@ namespace Launcher
                 {
                     if ((string)LauncherSettings["plugin_Custom.asi"] != HashToMD5(App.path + "\\plugin_Custom.asi"))
                     {
-                        new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_Custom.asi", App.path + "\\plugin_Custom.asi");
+                        new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_Custom.asi", App.path + "\\plugin_Custom.asi");
+                        CheckDownload(App.path + "\\plugin_Custom.asi", (string)LauncherSettings["plugin_Custom.asi"]);
                     }
                 }
 
@@ -967,7 +996,8 @@ namespace Launcher
                 {
                     if ((string)LauncherSettings["plugin_AntiCrasher.cs"] != HashToMD5(App.path + "\\plugin_AntiCrasher.cs"))
                     {
-                        new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_AntiCrasher.cs", App.path + "\\plugin_AntiCrasher.cs");
+                        new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_AntiCrasher.cs", App.path + "\\plugin_AntiCrasher.cs");
+                        CheckDownload(App.path + "\\plugin_AntiCrasher.cs", (string)LauncherSettings["plugin_AntiCrasher.cs"]);
                     }
                 }
 
@@ -975,7 +1005,8 @@ namespace Launcher
                 {
                     if ((string)LauncherSettings["plugin_Train.cs"] != HashToMD5(App.path + "\\plugin_Train.cs"))
                     {
-                        new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_Train.cs", App.path + "\\plugin_Train.cs");
+                        new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_Train.cs", App.path + "\\plugin_Train.cs");
+                        CheckDownload(App.path + "\\plugin_Train.cs", (string)LauncherSettings["plugin_Train.cs"]);
                     }
                 }
 
@@ -983,7 +1014,8 @@ namespace Launcher
                 {
                     if ((string)LauncherSettings["plugin_Cleo.asi"] != HashToMD5(App.path + "\\plugin_Cleo.asi"))
                     {
-                        new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_Cleo.asi", App.path + "\\plugin_Cleo.asi");
+                        new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_Cleo.asi", App.path + "\\plugin_Cleo.asi");
+                        CheckDownload(App.path + "\\plugin_Cleo.asi", (string)LauncherSettings["plugin_Cleo.asi"]);
                     }
                 }
 
@@ -991,7 +1023,8 @@ namespace Launcher
                 {
                     if ((string)LauncherSettings["plugin_HudFix.cs"] != HashToMD5(App.path + "\\plugin_HudFix.cs"))
                     {
-                        new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_HudFix.cs", App.path + "\\plugin_HudFix.cs");
+                        new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_HudFix.cs", App.path + "\\plugin_HudFix.cs");
+                        CheckDownload(App.path + "\\plugin_HudFix.cs", (string)LauncherSettings["plugin_HudFix.cs"]);
                     }
                 }
 
@@ -999,7 +1032,8 @@ namespace Launcher
                 {
                     if ((string)LauncherSettings["plugin_MemoryFix.cs"] != HashToMD5(App.path + "\\plugin_MemoryFix.cs"))
                     {
-                        new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_MemoryFix.cs", App.path + "\\plugin_MemoryFix.cs");
+                        new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_MemoryFix.cs", App.path + "\\plugin_MemoryFix.cs");
+                        CheckDownload(App.path + "\\plugin_MemoryFix.cs", (string)LauncherSettings["plugin_MemoryFix.cs"]);
                     }
                 }
 
@@ -1007,7 +1041,8 @@ namespace Launcher
                 {
                     if ((string)LauncherSettings["plugin_NormalMapFix.asi"] != HashToMD5(App.path + "\\plugin_NormalMapFix.asi"))
                     {
-                        new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_NormalMapFix.asi", App.path + "\\plugin_NormalMapFix.asi");
+                        new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_NormalMapFix.asi", App.path + "\\plugin_NormalMapFix.asi");
+                        CheckDownload(App.path + "\\plugin_NormalMapFix.asi", (string)LauncherSettings["plugin_NormalMapFix.asi"]);
                     }
                 }
 
@@ -1015,7 +1050,8 @@ namespace Launcher
                 {
                     if ((string)LauncherSettings["plugin_SAMPGraphicRestore.asi"] != HashToMD5(App.path + "\\plugin_SAMPGraphicRestore.asi"))
                     {
-                        new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_SAMPGraphicRestore.asi", App.path + "\\plugin_SAMPGraphicRestore.asi");
+                        new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_SAMPGraphicRestore.asi", App.path + "\\plugin_SAMPGraphicRestore.asi");
+                        CheckDownload(App.path + "\\plugin_SAMPGraphicRestore.asi", (string)LauncherSettings["plugin_SAMPGraphicRestore.asi"]);
                     }
                 }
 
@@ -1023,7 +1059,8 @@ namespace Launcher
                 {
                     if ((string)LauncherSettings["plugin_Svetofor.cs"] != HashToMD5(App.path + "\\plugin_Svetofor.cs"))
                     {
-                        new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_Svetofor.cs", App.path + "\\plugin_Svetofor.cs");
+                        new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_Svetofor.cs", App.path + "\\plugin_Svetofor.cs");
+                        CheckDownload(App.path + "\\plugin_Svetofor.cs", (string)LauncherSettings["plugin_Svetofor.cs"]);
                     }
                 }
 
@@ -1031,7 +1068,8 @@ namespace Launcher
                 {
                     if ((string)LauncherSettings["plugin_Radar.asi"] != HashToMD5(App.path + "\\plugin_Radar.asi"))
                     {
-                        new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/plugin_Radar.asi", App.path + "\\plugin_Radar.asi");
+                        new System.Net.WebClient().DownloadFile("https://dl.game-portal.example/client/launcher/files/plugin_Radar.asi", App.path + "\\plugin_Radar.asi");
+                        CheckDownload(App.path + "\\plugin_Radar.asi", (string)LauncherSettings["plugin_Radar.asi"]);
                     }
                 }
 
@@ -1099,7 +1137,7 @@ namespace Launcher
 
                     File.CreateText(App.path + "\\data\\maps\\paths1.ipl").Close();
 
-                    Process.Start(App.path + "\\samp.exe", server + wc.DownloadString("http://api.game-portal.example/Launcher/addAccount.php?&one=" + Convert.ToBase64String(System.Text.Encoding.Default.GetBytes(SerialNumberKey)) + "&two=" + HashToHash(reg.GetValue("MachineGuid").ToString()) + "&three=" + Convert.ToBase64String(System.Text.Encoding.Default.GetBytes(NickName.Text)) + "&four=" + Convert.ToBase64String(System.Text.Encoding.Default.GetBytes(getip)) + "&five=" + hash + "&six=" + HardwareID));
+                    Process.Start(App.path + "\\samp.exe", server + wc.DownloadString("http://api.game-portal.example/Launcher/addAccount.php?&one=" + Uri.EscapeDataString(Convert.ToBase64String(System.Text.Encoding.Default.GetBytes(SerialNumberKey))) + "&two=" + HashToHash(reg.GetValue("MachineGuid").ToString()) + "&three=" + Uri.EscapeDataString(Convert.ToBase64String(System.Text.Encoding.Default.GetBytes(NickName.Text))) + "&four=" + Uri.EscapeDataString(Convert.ToBase64String(System.Text.Encoding.Default.GetBytes(getip))) + "&five=" + hash + "&six=" + HardwareID));
 
                     DispatcherTimer timer = new DispatcherTimer();
                     timer.Tick += new EventHandler(timer_Tick);
