@@ -32,7 +32,7 @@ namespace Launcher
                 {
                     string local = App.path + "\\" + file.Replace("/", "\\");
 
-                    if (!File.Exists(local) || (string)Settings[file] != MainPage.HashToText(local))
+                    if (!File.Exists(local) || (string)Settings[file] != MainPage.HashFileLength(local))
                     {
                         new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/" + file, local);
                     }

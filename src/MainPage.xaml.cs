@@ -29,16 +29,16 @@ namespace Launcher
             InitializeComponent();
         }
 
-        internal static string HashToText(string text)
+        internal static string HashFileLength(string file)
         {
             using (MD5 md5Hash = new MD5CryptoServiceProvider())
             {
-                byte[] data = md5Hash.ComputeHash(System.Text.Encoding.UTF8.GetBytes(new FileInfo(text).Length.ToString()));
+                byte[] data = md5Hash.ComputeHash(System.Text.Encoding.UTF8.GetBytes(new FileInfo(file).Length.ToString()));
                 return BitConverter.ToString(data).Replace("-", string.Empty).ToLower();
             }
         }
 
-        private string HashToHash(string text)
+        private string HashText(string text)
         {
             using (MD5 md5Hash = new MD5CryptoServiceProvider())
             {
@@ -70,8 +70,8 @@ namespace Launcher
 
         private void ClosedGTA()
         {
-            var myProcess = Process.GetProcessesByName("gta_sa");
-            foreach (var proc in myProcess)
+            var processes = Process.GetProcessesByName("gta_sa");
+            foreach (var proc in processes)
             {
                 proc.Kill();
             }
@@ -828,7 +828,7 @@ namespace Launcher
 
                 if (File.Exists(App.path + "\\CustomSAA2\\loadscs.txd"))
                 {
-                    if ((string)LauncherSettings["CustomSAA2/loadscs.txd"] != HashToText(App.path + "\\CustomSAA2\\loadscs.txd"))
+                    if ((string)LauncherSettings["CustomSAA2/loadscs.txd"] != HashFileLength(App.path + "\\CustomSAA2\\loadscs.txd"))
                     {
                         new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/CustomSAA2/loadscs.txd", App.path + "\\CustomSAA2\\loadscs.txd");
                     }
@@ -836,7 +836,7 @@ namespace Launcher
 
                 if (File.Exists(App.path + "\\CustomSAA2\\surface.dat"))
                 {
-                    if ((string)LauncherSettings["CustomSAA2/surface.dat"] != HashToText(App.path + "\\CustomSAA2\\surface.dat"))
+                    if ((string)LauncherSettings["CustomSAA2/surface.dat"] != HashFileLength(App.path + "\\CustomSAA2\\surface.dat"))
                     {
                         new System.Net.WebClient().DownloadFile("http://dl.game-portal.example/client/launcher/files/CustomSAA2/surface.dat", App.path + "\\CustomSAA2\\surface.dat");
                     }
@@ -1083,7 +1083,7 @@ namespace Launcher
 
                 if (File.Exists(App.path + "\\SAMP\\custom.img"))
                 {
-                    if ((string)LauncherSettings["SAMP/custom.img"] != HashToText(App.path + "\\SAMP\\custom.img"))
+                    if ((string)LauncherSettings["SAMP/custom.img"] != HashFileLength(App.path + "\\SAMP\\custom.img"))
                     {
                         MessageBox.Show("Изменен файл с автомобилями! Перезагрузите лаунчер для его загрузки!", "Debug LanlaRo", MessageBoxButton.OK, MessageBoxImage.Warning);
 						return;
@@ -1097,7 +1097,7 @@ namespace Launcher
 
                 if (File.Exists(App.path + "\\models\\gta3.img"))
                 {
-                    if ((string)LauncherSettings["models/gta3.img"] != HashToText(App.path + "\\models\\gta3.img"))
+                    if ((string)LauncherSettings["models/gta3.img"] != HashFileLength(App.path + "\\models\\gta3.img"))
                     {
                         MessageBox.Show("Изменен файл с текстурами города! Перезагрузите лаунчер для его загрузки!", "Debug LanlaRo", MessageBoxButton.OK, MessageBoxImage.Warning);
 						return;
@@ -1117,7 +1117,7 @@ namespace Launcher
 
                 using (System.Net.WebClient wc = new System.Net.WebClient())
                 {
-                    string hash = HashToHash("SALT_PLACEHOLDER"
+                    string hash = HashText("SALT_PLACEHOLDER"
                         + new System.Net.WebClient().DownloadString("http://api.game-portal.example/Launcher/time.php")
                         + "SALT_PLACEHOLDER");
 
@@ -1131,13 +1131,13 @@ namespace Launcher
                         macs.Append(adapter.GetPhysicalAddress().ToString());
                     }
 
-                    string HardwareID = HashToHash(macs.ToString());
+                    string HardwareID = HashText(macs.ToString());
 
                     var reg = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry64).OpenSubKey("SOFTWARE\\\\Microsoft\\\\Cryptography");
 
                     File.CreateText(App.path + "\\data\\maps\\paths1.ipl").Close();
 
-                    Process.Start(App.path + "\\samp.exe", server + wc.DownloadString("http://api.game-portal.example/Launcher/addAccount.php?&one=" + Uri.EscapeDataString(Convert.ToBase64String(System.Text.Encoding.Default.GetBytes(SerialNumberKey))) + "&two=" + HashToHash(reg.GetValue("MachineGuid").ToString()) + "&three=" + Uri.EscapeDataString(Convert.ToBase64String(System.Text.Encoding.Default.GetBytes(NickName.Text))) + "&four=" + Uri.EscapeDataString(Convert.ToBase64String(System.Text.Encoding.Default.GetBytes(getip))) + "&five=" + hash + "&six=" + HardwareID));
+                    Process.Start(App.path + "\\samp.exe", server + wc.DownloadString("http://api.game-portal.example/Launcher/addAccount.php?&one=" + Uri.EscapeDataString(Convert.ToBase64String(System.Text.Encoding.Default.GetBytes(SerialNumberKey))) + "&two=" + HashText(reg.GetValue("MachineGuid").ToString()) + "&three=" + Uri.EscapeDataString(Convert.ToBase64String(System.Text.Encoding.Default.GetBytes(NickName.Text))) + "&four=" + Uri.EscapeDataString(Convert.ToBase64String(System.Text.Encoding.Default.GetBytes(getip))) + "&five=" + hash + "&six=" + HardwareID));
 
                     DispatcherTimer timer = new DispatcherTimer();
                     timer.Tick += new EventHandler(timer_Tick);
