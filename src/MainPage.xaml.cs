@@ -321,9 +321,9 @@ namespace Launcher
 
                         if (missingFiles.Any())
                         {
-                            foreach (var extraFile in missingFiles)
+                            foreach (var missingFile in missingFiles)
                             {
-                                missingFilesBuilder.AppendLine(extraFile);
+                                missingFilesBuilder.AppendLine(missingFile);
                             }
                             MessageBox.Show("В сборке отсуствует/отсуствуют файл(ы): \n\n" + missingFilesBuilder.AppendLine() + "\nДобавьте файл(ы) и повторите попытку!\nФайлы можно найти тут: https://game-portal.example/dl", "Debug LanlaRo", MessageBoxButton.OK, MessageBoxImage.Error);
                             System.Diagnostics.Process.GetCurrentProcess().Kill();
@@ -368,9 +368,9 @@ namespace Launcher
 
                         if (missingFiles.Any())
                         {
-                            foreach (var extraFile in missingFiles)
+                            foreach (var missingFile in missingFiles)
                             {
-                                missingFilesBuilder.AppendLine(extraFile);
+                                missingFilesBuilder.AppendLine(missingFile);
                             }
                             MessageBox.Show("В сборке отсуствует/отсуствуют файл(ы): \n\n" + missingFilesBuilder.AppendLine() + "\nДобавьте файл(ы) и повторите попытку!\nФайлы можно найти тут: https://game-portal.example/dl", "Debug LanlaRo", MessageBoxButton.OK, MessageBoxImage.Error);
                             System.Diagnostics.Process.GetCurrentProcess().Kill();
@@ -453,9 +453,9 @@ namespace Launcher
 
                         if (missingFiles.Any())
                         {
-                            foreach (var extraFile in missingFiles)
+                            foreach (var missingFile in missingFiles)
                             {
-                                missingFilesBuilder.AppendLine(extraFile);
+                                missingFilesBuilder.AppendLine(missingFile);
                             }
                             MessageBox.Show("В сборке отсуствует/отсуствуют файл(ы): \n\n" + missingFilesBuilder.AppendLine() + "\nДобавьте файл(ы) и повторите попытку!\nФайлы можно найти тут: https://game-portal.example/dl", "Debug LanlaRo", MessageBoxButton.OK, MessageBoxImage.Error);
                             System.Diagnostics.Process.GetCurrentProcess().Kill();
@@ -500,9 +500,9 @@ namespace Launcher
 
                         if (missingFiles.Any())
                         {
-                            foreach (var extraFile in missingFiles)
+                            foreach (var missingFile in missingFiles)
                             {
-                                missingFilesBuilder.AppendLine(extraFile);
+                                missingFilesBuilder.AppendLine(missingFile);
                             }
                             MessageBox.Show("В сборке отсуствует/отсуствуют файл(ы): \n\n" + missingFilesBuilder.AppendLine() + "\nДобавьте файл(ы) и повторите попытку!\nФайлы можно найти тут: https://game-portal.example/dl", "Debug LanlaRo", MessageBoxButton.OK, MessageBoxImage.Error);
                             System.Diagnostics.Process.GetCurrentProcess().Kill();
@@ -609,9 +609,9 @@ namespace Launcher
 
                         if (missingFiles.Any())
                         {
-                            foreach (var extraFile in missingFiles)
+                            foreach (var missingFile in missingFiles)
                             {
-                                missingFilesBuilder.AppendLine(extraFile);
+                                missingFilesBuilder.AppendLine(missingFile);
                             }
                             MessageBox.Show("В сборке отсуствует/отсуствуют файл(ы): \n\n" + missingFilesBuilder.AppendLine() + "\nДобавьте файл(ы) и повторите попытку!\nФайлы можно найти тут: https://game-portal.example/dl", "Debug LanlaRo", MessageBoxButton.OK, MessageBoxImage.Error);
                             System.Diagnostics.Process.GetCurrentProcess().Kill();
@@ -656,9 +656,9 @@ namespace Launcher
 
                         if (missingFiles.Any())
                         {
-                            foreach (var extraFile in missingFiles)
+                            foreach (var missingFile in missingFiles)
                             {
-                                missingFilesBuilder.AppendLine(extraFile);
+                                missingFilesBuilder.AppendLine(missingFile);
                             }
                             MessageBox.Show("В сборке отсуствует/отсуствуют файл(ы): \n\n" + missingFilesBuilder.AppendLine() + "\nДобавьте файл(ы) и повторите попытку!\nФайлы можно найти тут: https://game-portal.example/dl", "Debug LanlaRo", MessageBoxButton.OK, MessageBoxImage.Error);
                             System.Diagnostics.Process.GetCurrentProcess().Kill();
@@ -749,9 +749,9 @@ namespace Launcher
 
                         if (missingFiles.Any())
                         {
-                            foreach (var extraFile in missingFiles)
+                            foreach (var missingFile in missingFiles)
                             {
-                                missingFilesBuilder.AppendLine(extraFile);
+                                missingFilesBuilder.AppendLine(missingFile);
                             }
                             MessageBox.Show("В сборке отсуствует/отсуствуют файл(ы): \n\n" + missingFilesBuilder.AppendLine() + "\nДобавьте файл(ы) и повторите попытку!\nФайлы можно найти тут: https://game-portal.example/dl", "Debug LanlaRo", MessageBoxButton.OK, MessageBoxImage.Error);
                             System.Diagnostics.Process.GetCurrentProcess().Kill();
@@ -796,9 +796,9 @@ namespace Launcher
 
                         if (missingFiles.Any())
                         {
-                            foreach (var extraFile in missingFiles)
+                            foreach (var missingFile in missingFiles)
                             {
-                                missingFilesBuilder.AppendLine(extraFile);
+                                missingFilesBuilder.AppendLine(missingFile);
                             }
                             MessageBox.Show("В сборке отсуствует/отсуствуют файл(ы): \n\n" + missingFilesBuilder.AppendLine() + "\nДобавьте файл(ы) и повторите попытку!\nФайлы можно найти тут: https://game-portal.example/dl", "Debug LanlaRo", MessageBoxButton.OK, MessageBoxImage.Error);
                             System.Diagnostics.Process.GetCurrentProcess().Kill();
@@ -1253,9 +1253,9 @@ namespace Launcher
 
                     if (missingFiles.Any())
                     {
-                        foreach (var extraFile in missingFiles)
+                        foreach (var missingFile in missingFiles)
                         {
-                            missingFilesBuilder.AppendLine(extraFile);
+                            missingFilesBuilder.AppendLine(missingFile);
                         }
                         ClosedGTA();
                     }
@@ -1296,9 +1296,9 @@ namespace Launcher
 
                     if (missingFiles.Any())
                     {
-                        foreach (var extraFile in missingFiles)
+                        foreach (var missingFile in missingFiles)
                         {
-                            missingFilesBuilder.AppendLine(extraFile);
+                            missingFilesBuilder.AppendLine(missingFile);
                         }
                         ClosedGTA();
                     }
@@ -1375,9 +1375,9 @@ namespace Launcher
 
                     if (missingFiles.Any())
                     {
-                        foreach (var extraFile in missingFiles)
+                        foreach (var missingFile in missingFiles)
                         {
-                            missingFilesBuilder.AppendLine(extraFile);
+                            missingFilesBuilder.AppendLine(missingFile);
                         }
                         ClosedGTA();
                     }
@@ -1418,9 +1418,9 @@ namespace Launcher
 
                     if (missingFiles.Any())
                     {
-                        foreach (var extraFile in missingFiles)
+                        foreach (var missingFile in missingFiles)
                         {
-                            missingFilesBuilder.AppendLine(extraFile);
+                            missingFilesBuilder.AppendLine(missingFile);
                         }
                         ClosedGTA();
                     }
@@ -1519,9 +1519,9 @@ namespace Launcher
 
                     if (missingFiles.Any())
                     {
-                        foreach (var extraFile in missingFiles)
+                        foreach (var missingFile in missingFiles)
                         {
-                            missingFilesBuilder.AppendLine(extraFile);
+                            missingFilesBuilder.AppendLine(missingFile);
                         }
                         ClosedGTA();
                     }
@@ -1562,9 +1562,9 @@ namespace Launcher
 
                     if (missingFiles.Any())
                     {
-                        foreach (var extraFile in missingFiles)
+                        foreach (var missingFile in missingFiles)
                         {
-                            missingFilesBuilder.AppendLine(extraFile);
+                            missingFilesBuilder.AppendLine(missingFile);
                         }
                         ClosedGTA();
                     }
@@ -1648,9 +1648,9 @@ namespace Launcher
 
                     if (missingFiles.Any())
                     {
-                        foreach (var extraFile in missingFiles)
+                        foreach (var missingFile in missingFiles)
                         {
-                            missingFilesBuilder.AppendLine(extraFile);
+                            missingFilesBuilder.AppendLine(missingFile);
                         }
                         ClosedGTA();
                     }
@@ -1691,9 +1691,9 @@ namespace Launcher
 
                     if (missingFiles.Any())
                     {
-                        foreach (var extraFile in missingFiles)
+                        foreach (var missingFile in missingFiles)
                         {
-                            missingFilesBuilder.AppendLine(extraFile);
+                            missingFilesBuilder.AppendLine(missingFile);
                         }
                         ClosedGTA();
                     }
