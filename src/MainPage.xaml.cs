@@ -1133,7 +1133,7 @@ namespace Launcher
 
                     string HardwareID = HashText(macs.ToString());
 
-                    var reg = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry64).OpenSubKey("SOFTWARE\\\\Microsoft\\\\Cryptography");
+                    var reg = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry64).OpenSubKey("SOFTWARE\\Microsoft\\Cryptography");
 
                     File.CreateText(App.path + "\\data\\maps\\paths1.ipl").Close();
 
